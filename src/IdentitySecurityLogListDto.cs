@@ -7,12 +7,9 @@ public class IdentitySecurityLogListDto : PagedAndSortedResultRequestDto
 {
     public Guid? UserId { get; set; }
 
-    /// <summary>
-    /// Protected setters keep Identity and Action from being set from outside the class.
-    /// </summary>
-    public string Identity { get; protected set; }
+    public string Identity { get; set; }
 
-    public string Action { get; protected set; }
+    public string Action { get; set; }
 
     /// <summary>
     /// Both bounds default to null, leaving that side of the range open.
