@@ -17,7 +17,7 @@ public class IdentityRoleAppService(IRepository<IdentityUser, Guid> userReposito
 
     public async Task<ListResultDto<IdentitySampleUserDto>> GetUsersAsync(Guid id, GetIdentityRoleUsersInput input) =>
         new(IdentityUserAppService.Search(await GetRoleUsersAsync(id), input.Filter)
-            .OrderBy(string.IsNullOrEmpty(input.Sorting) ? nameof(IdentityUser.UserName) : input.Sorting)
+            .OrderBy(string.IsNullOrEmpty(input.Sorting) ? "UserName" : input.Sorting)
             .PageBy(input.SkipCount, input.MaxResultCount)
             .Select(Map<IdentitySampleUserDto>)
             .ToList());

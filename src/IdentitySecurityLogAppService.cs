@@ -23,8 +23,9 @@ public class IdentitySecurityLogAppService(IRepository<IdentitySecurityLog, Guid
             .WhereIf(!string.IsNullOrEmpty(input.Action), l => l.Action == input.Action)
             .WhereIf(input.StartOn != null, l => l.CreationTime >= input.StartOn)
             .WhereIf(input.EndOn != null, l => l.CreationTime <= input.EndOn);
-        var sorting = string.IsNullOrEmpty(input.Sorting) ? nameof(IdentitySecurityLog.CreationTime) + " desc" : input.Sorting;
-        return new(query.Count(), query.OrderBy(sorting).PageBy(input.SkipCount, input.MaxResultCount).Select(Map<IdentitySecurityLogDto>).ToList());
+        var sorting = string.IsNullOrEmpty(input.Sorting) ? "CreationTime desc" : input.Sorting;
+        return new(query.Count(),
+            query.OrderBy(sorting).PageBy(input.SkipCount, input.MaxResultCount).Select(Map<IdentitySecurityLogDto>).ToList());
     }
 
     /// <summary>
