@@ -59,17 +59,14 @@ public class OrganizationUnitAppService(IRepository<OrganizationUnit, Guid> orga
     private static OrganizationUnit Update(OrganizationUnit unit, ExtensibleObject input)
     {
         var values = Map<OrganizationUnitDto>(input);
-        unit.DisplayName = values.DisplayName;
-        foreach (var (name, value) in values.ExtraProperties
-                     .Append(new(ObjectExtensionNameConsts.Leader, values.Leader))
-                     .Append(new(ObjectExtensionNameConsts.Secretary, values.Secretary)))
+        foreach (var (name, value) in unit.ExtraProperties)
         {
-            unit.RemoveProperty(name);
-            if (value != null)
-            {
-                unit.SetProperty(name, value);
-            }
+            values.ExtraProperties.TryAdd(name, value);
         }
+        values.SetLeader(values.Leader);
+        values.SetSecretary(values.Secretary);
+        unit.DisplayName = values.DisplayName;
+        unit.ExtraProperties = values.ExtraProperties;
         return unit;
     }
 
