@@ -89,10 +89,12 @@ public class ModuleTests
         for (var day = 1; day < 4; day++)
         {
             await Get<IRepository<IdentitySecurityLog, Guid>>().InsertAsync(
-                new() { Id = Guid.NewGuid(), UserId = day < 3 ? Guid.Empty : null, CreationTime = new DateTime(2026, 1, day) });
+                new() { Id = Guid.NewGuid(), Action = $"{day}",
+                    UserId = day < 3 ? Guid.Empty : null, CreationTime = new DateTime(2026, 1, day) });
         }
         var page = await logs.GetListAsync(new() { StartOn = new DateTime(2026, 1, 2), MaxResultCount = 1 });
         Assert.Equal((2, 3), (page.TotalCount, (await logs.GetAsync(page.Items[0].Id)).CreationTime.Day));
+        Assert.Single((await logs.GetListAsync(new() { Action = "1" })).Items);
         Assert.Empty((await logs.MyListAsync(new())).Items);
         Thread.CurrentPrincipal = new ClaimsPrincipal(new ClaimsIdentity([new Claim(ClaimTypes.NameIdentifier, Guid.Empty.ToString())]));
         Assert.Equal(2, (await logs.MyListAsync(new())).TotalCount);
