@@ -29,8 +29,7 @@ namespace IxvoLio.Abp.Identity
         /// </summary>
         public static Guid? GetLeader(this IdentityUserDto user)
         {
-            var leader = user.GetProperty<Guid?>(ObjectExtensionNameConsts.Leader);
-            return leader;
+            return user.GetProperty<Guid?>(ObjectExtensionNameConsts.Leader);
         }
 
         public static void SetMainOrganizationUnit(this IdentityUserDto user, Guid? mainOrganizationUnit)
@@ -48,8 +47,7 @@ namespace IxvoLio.Abp.Identity
 
         public static Guid? GetMainOrganizationUnit(this IdentityUserDto user)
         {
-            var mainOrganizationUnit = user.GetProperty<Guid?>(ObjectExtensionNameConsts.MainOrganizationUnit);
-            return mainOrganizationUnit;
+            return user.GetProperty<Guid?>(ObjectExtensionNameConsts.MainOrganizationUnit);
         }
 
         /// <summary>
@@ -73,8 +71,7 @@ namespace IxvoLio.Abp.Identity
         /// </summary>
         public static Guid? GetLeader(this OrganizationUnitDto unit)
         {
-            var leader = unit.GetProperty<Guid?>(ObjectExtensionNameConsts.Leader);
-            return leader;
+            return unit.GetProperty<Guid?>(ObjectExtensionNameConsts.Leader);
         }
 
         /// <summary>
@@ -94,8 +91,7 @@ namespace IxvoLio.Abp.Identity
 
         public static Guid? GetSecretary(this OrganizationUnitDto unit)
         {
-            var secretary = unit.GetProperty<Guid?>(ObjectExtensionNameConsts.Secretary);
-            return secretary;
+            return unit.GetProperty<Guid?>(ObjectExtensionNameConsts.Secretary);
         }
     }
 }
