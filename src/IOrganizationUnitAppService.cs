@@ -13,7 +13,7 @@ public interface IOrganizationUnitAppService : IApplicationService
     Task<OrganizationUnitDto> GetAsync(Guid id);
 
     /// <summary>
-    /// Find sits beside Get, which suggests a lookup that may return nothing.
+    /// Returns null where Get would throw for a missing unit.
     /// </summary>
     Task<OrganizationUnitDto> FindAsync(Guid id);
 
